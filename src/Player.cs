@@ -228,7 +228,7 @@ public class Player : MonoBehaviour
             // At the goal the player slows to 10, leaves camera and environment follow, and
             // celebrates 0.7s later.
             this.speed = 10f;
-            this.environmentManager.player = (Player) null;
+            this.environmentManager.player = (GameObject) null;
             Object.FindObjectOfType<BackGroundManager>().StopMoving();
             this.transform.GetChild(2).gameObject.SetActive(false);
             this.transform.GetChild(4).gameObject.SetActive(true);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The ad networks an AdSequence can name; these scripts have one.
+/// </summary>
+public enum AdNetwork
+{
+    FACEBOOK
+}
