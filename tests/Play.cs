@@ -26,7 +26,14 @@ public abstract class Play : IDisposable
         Host.Start();
     }
 
-    public void Dispose() => Console.SetOut(console);
+    /// <summary>
+    /// No script may have thrown: the engine logs such an exception and goes on, as Unity does.
+    /// </summary>
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.DoesNotContain("Exception", Log);
+    }
 
     protected string Log => log.ToString();
 

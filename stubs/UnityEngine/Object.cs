@@ -20,6 +20,8 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Alive(a) ? (object) a == (object) b : !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => Alive(o);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
 
         static bool Alive(Object o) => (object) o != null && !o.destroyed;
 
