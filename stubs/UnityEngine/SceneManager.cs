@@ -112,13 +112,9 @@ namespace UnityEngine.SceneManagement
                 if (d.due <= Time.time)
                 {
                     destroys.Remove(d);
+                    // The scripts destroy whole game objects only.
                     if (d.obj is GameObject go)
                         Kill(go);
-                    else if (d.obj is Component c && c.gameObject)
-                    {
-                        c.gameObject.components.Remove(c);
-                        c.destroyed = true;
-                    }
                 }
             inFrame = false;
             if (pending != null)
