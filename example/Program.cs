@@ -69,6 +69,8 @@ public static class Host
                 Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                 break;
             case "play":
+                if (!Clickable(GamePlayScene.gameManager.btnTapToPlay))
+                    return "the tap-to-play button takes no click\n";
                 GamePlayScene.gameManager.TapToGo();
                 break;
             case "tap":
@@ -80,6 +82,8 @@ public static class Host
                 }
                 break;
             case "spin":
+                if (!Clickable(GamePlayScene.spinner.btnSpin))
+                    return "the spin button takes no click\n";
                 GamePlayScene.spinner.Spin();
                 break;
             case "replay":
@@ -92,18 +96,30 @@ public static class Host
                 shop.HidePanelPlayers();
                 break;
             case "buy":
-                shop.BuyPlayer(int.Parse(argument));
+                // BuyPlayer maps 500 to Player2 up to 2500 to Player6; the lock is the buy button.
+                int price = int.Parse(argument);
+                GameObject character = price % 500 == 0 ? ShopButton("Player" + (price / 500 + 1)) : null;
+                if (!Clickable(character ? character.transform.GetChild(1).gameObject : null))
+                    return "the buy button for " + price + " takes no click\n";
+                shop.BuyPlayer(price);
                 break;
             case "select":
-                Load(() => shop.SelectPlayer(int.Parse(argument)));
+                int number = int.Parse(argument);
+                if (!Clickable(ShopButton("Player" + (number + 1))))
+                    return "the button of character " + number + " takes no click\n";
+                Load(() => shop.SelectPlayer(number));
                 break;
             case "upgrade":
+                if (!Clickable(GamePlayScene.backGroundManager.btnUpdate))
+                    return "the upgrade button takes no click\n";
                 GamePlayScene.backGroundManager.UpdateGame();
                 break;
             case "award":
                 GamePlayScene.gameManager.GiveAwardOfCoins();
                 break;
             case "reward":
+                if (!Clickable(GamePlayScene.rewardButton.child))
+                    return "the reward button takes no click\n";
                 GamePlayScene.rewardButton.btnOnClick();
                 break;
             case "toggle":
@@ -131,6 +147,23 @@ public static class Host
                 return "unknown command: " + words[0] + "\n";
         }
         return "";
+    }
+
+    /// <summary>
+    /// As in Unity, a button takes a click only while it is shown and its Button, where it has
+    /// one, is enabled.
+    /// </summary>
+    static bool Clickable(GameObject button)
+    {
+        return button && button.activeInHierarchy && (!button.GetComponent<Button>() || button.GetComponent<Button>().enabled);
+    }
+
+    /// <summary>
+    /// The character's button in the open shop; null when the shop is closed or has no such one.
+    /// </summary>
+    static GameObject ShopButton(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<CheckUnlockPlayer>().Where(b => b.name == name).Select(b => b.gameObject).FirstOrDefault();
     }
 
     /// <summary>

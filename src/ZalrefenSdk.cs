@@ -10,7 +10,8 @@ public class ZalrefenSdk : MonoBehaviour
     public JsonGenerator jsonGenerator;
     public string interstitialPlacementId;
     public string rewardedPlacementId;
-    private AllGamesData gamesData;
+    // Static, so that the sequences' skip-first and count last across scene loads.
+    private static AllGamesData gamesData;
     private FBInterstitialAd interstitialAd;
     private FBRewardedVideoAd rewardedVideoAd;
     private RewardButton rewardButton;
@@ -25,8 +26,8 @@ public class ZalrefenSdk : MonoBehaviour
 
     private void Start()
     {
-        if (this.jsonGenerator.DataisPresent())
-            this.gamesData = JsonUtility.FromJson<AllGamesData>(this.jsonGenerator.FetchJson());
+        if (gamesData == null && this.jsonGenerator.DataisPresent())
+            gamesData = JsonUtility.FromJson<AllGamesData>(this.jsonGenerator.FetchJson());
     }
 
     /// <summary>
@@ -50,12 +51,12 @@ public class ZalrefenSdk : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the next network of the sequence at index; with skipFirst its first call shows
-    /// nothing.
+    /// Shows the next network of the sequence at index; with skipFirst its first call after the
+    /// program starts shows nothing.
     /// </summary>
     public void ShowSequence(int index)
     {
-        AdSequence sequence = this.gamesData.Adsequence[index];
+        AdSequence sequence = gamesData.Adsequence[index];
         if (sequence.skipFirst && sequence.IsFirst)
             return;
         AdNetwork network = sequence.adSequence[sequence.Count % sequence.adSequence.Length];

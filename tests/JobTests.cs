@@ -174,7 +174,6 @@ public class JobTests : Play
         Assert.Equal(Preferences.Instance.HighScore + "m", distance);
         Assert.Equal("NEW RECORD", Label("txtHighDistance").text);
         Assert.Contains("GameAnalytics.NewProgressionEvent Fail \"Level Failed 1\"", Log);
-        Assert.DoesNotContain("FB Interstitial ad logged impression.", Log);
     }
 
     [Fact]
@@ -217,12 +216,12 @@ public class JobTests : Play
         Assert.Equal(1, SaveGame.Load("Player2", 0));
         Assert.False(Named("Player2").transform.GetChild(1).gameObject.activeSelf);
         Assert.Equal(0, Preferences.Instance.Score);
-        Run("buy 500", "wait 0.3");
+        Run("buy 1000", "wait 0.3");
         Assert.NotEqual(1f, Panel("ScoreIcon").transform.localScale.x);
         Assert.True(Named("Player3").transform.GetChild(1).gameObject.activeSelf);
         Run("close");
         Assert.True(Panel("TapToPlay").activeSelf);
-        Run("select 1");
+        Run("shop", "select 1");
         Assert.Equal(1, Preferences.Instance.PlayerNo);
         Assert.Same(GamePlayScene.players[1], Runner);
     }
@@ -233,7 +232,7 @@ public class JobTests : Play
     public void AnUpgradeTakesItsCostAndFadesInTheNextDecorations()
     {
         Preferences.Instance.Score = 1500;
-        Run("upgrade", "wait 0.05");
+        Run("replay", "upgrade", "wait 0.05");
         Assert.Equal((500, 2000), (Preferences.Instance.Score, Preferences.Instance.BackUpdateScore));
         List<GameObject> shown = Object.FindObjectsOfType<ObjectMovment>().Select(l => l.updatBackGrounds[0]).ToList();
         Assert.Equal(3, shown.Count);
@@ -266,12 +265,16 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void TheSequenceSkipsItsFirstCallThenShowsAnInterstitialEach()
+    public void TheFirstGameOverShowsNoInterstitialAndTheNextOneAcrossAReplayDoes()
     {
-        ZalrefenSdk.Instance.ShowSequence(0);
-        Assert.DoesNotContain("FB Interstitial ad logged impression.", Log);
-        ZalrefenSdk.Instance.ShowSequence(0);
-        Assert.Contains("FB Interstitial ad logged impression.", Log);
+        int Impressions() => Log.Split("FB Interstitial ad logged impression.").Length - 1;
+        AtLevel(1);
+        Run("play");
+        Assert.True(Until(() => Panel("PanelGameOver").activeSelf, 25f));
+        Assert.Equal(0, Impressions());
+        Run("replay", "play");
+        Assert.True(Until(() => Panel("PanelGameOver").activeSelf, 25f));
+        Assert.Equal(1, Impressions());
         ZalrefenSdk.Instance.ShowSequence(0);
         Assert.Contains("FB Ad not loaded", Log);
     }

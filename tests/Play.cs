@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -23,8 +24,14 @@ public abstract class Play : IDisposable
         Input.held.Clear();
         UnityEngine.Random.InitState(1);
         Console.SetOut(log);
+        ForgetAdConfig();
         Host.Start();
     }
+
+    /// <summary>
+    /// The ad manager parses its config once for the program; a new one parses it again.
+    /// </summary>
+    protected static void ForgetAdConfig() => typeof(ZalrefenSdk).GetField("gamesData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
     /// <summary>
     /// No script may have thrown: the engine logs such an exception and goes on, as Unity does.

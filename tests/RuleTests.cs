@@ -167,10 +167,21 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void ALockedCharacterCannotBeSelectedNorAnOwnedOneBoughtAgain()
+    {
+        Saved.Score = 1000;
+        Run("shop", "buy 500");
+        Assert.Contains("takes no click", Run("buy 500"));
+        Assert.Contains("takes no click", Run("select 2"));
+        Assert.Equal((500, 0, 0), (Saved.Score, Saved.PlayerNo, SaveGame.Load("Player3", 0)));
+        Assert.True(Panel("PanelPlayers").activeSelf);
+    }
+
+    [Fact]
     public void EachUpgradeDoublesTheCostAndTheButtonHidesAfterTwo()
     {
         Saved.Score = 3000;
-        Run("upgrade", "upgrade");
+        Run("replay", "upgrade", "replay", "upgrade");
         Assert.Equal((0, 4000, 2), (Saved.Score, Saved.BackUpdateScore, Saved.BackUpdateValue));
         Assert.All(UnityEngine.Object.FindObjectsOfType<ObjectMovment>(), l => Assert.True(l.updatBackGrounds.All(d => d.activeSelf)));
         Run("replay");
@@ -187,6 +198,7 @@ public class RuleTests : Play
             GamePlayScene.Build();
             GamePlayScene.jsonGenerator.GamesList.Adsequence[0].skipFirst = false;
         });
+        ForgetAdConfig();
         Run("replay");
         ZalrefenSdk.Instance.ShowSequence(0);
         Assert.Contains("FB Interstitial ad logged impression.", Log);
