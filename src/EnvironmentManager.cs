@@ -292,7 +292,7 @@ public class EnvironmentManager : MonoBehaviour
     }
      
     /// <summary>
-    /// Loops forever between scale 1 and 0.8 on unscaled time.
+    /// Loops between scale 1 and 0.8 on unscaled time until a tap hides the hint.
     /// </summary>
     void AnimateHand()
     {
@@ -315,6 +315,7 @@ public class EnvironmentManager : MonoBehaviour
         {
             Time.timeScale = 1;
             text.SetActive(false);
+            text.transform.GetChild(0).DOKill();
         }
         if (player)
         {
@@ -322,8 +323,8 @@ public class EnvironmentManager : MonoBehaviour
             {
                 nextPartNumber = 0;
             }
-            // When the heights are equal both branches run and the moves cancel out; both tweens
-            // start from the same value, so the last one wins.
+            // When the heights are equal both branches run; both tweens start from the same value,
+            // so the last one wins and a tap on a level piece lowers it one unit.
             if (baseAlignPart.transform.localPosition.y <= workingParts[nextPartNumber].gameObject.transform.localPosition.y)
             {
                 baseMoveValue = 1;

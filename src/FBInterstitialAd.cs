@@ -15,14 +15,17 @@ public class FBInterstitialAd : MonoBehaviour
     private bool didClose;
 
     /// <summary>
-    /// Each call builds a new ad object and drops the reference to the previous one without
-    /// disposing it.
+    /// Each call disposes the previous ad object and builds a new one.
     /// </summary>
     public void RequestInterstitial(string addUnitId)
     {
 
         Debug.Log("FB Loading interstitial ad...");
 
+        if (interstitialAd != null)
+        {
+            interstitialAd.Dispose();
+        }
         interstitialAd = new InterstitialAd(addUnitId);
         interstitialAd.Register(this.gameObject);
 

@@ -16,6 +16,10 @@ public class FBRewardedVideoAd : MonoBehaviour
     {
         Debug.Log("FB Loading rewardedVideo ad...");
 
+        if (rewardedVideoAd != null)
+        {
+            rewardedVideoAd.Dispose();
+        }
         rewardedVideoAd = new RewardedVideoAd(adUnitID);
 
         // The parameters in RewardData are not guaranteed to be returned if the ads come
@@ -28,9 +32,11 @@ public class FBRewardedVideoAd : MonoBehaviour
             Currency = "REWARD_ID",
         };
 
-        // This second instance, built with reward data, is never registered, loaded or shown.
+        // This second instance, built with reward data, is never registered, loaded or shown, so it
+        // is disposed at once.
         RewardedVideoAd audienceNetworkRewardedVideoAd =
             new RewardedVideoAd(adUnitID, rewardData);
+        audienceNetworkRewardedVideoAd.Dispose();
 
         rewardedVideoAd.Register(this.gameObject);
 

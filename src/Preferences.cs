@@ -4,7 +4,7 @@ using UnityEngine;
 /// Keeps every persistent game value in memory and mirrors it to PlayerPrefs; each setter writes
 /// the whole set and flushes it to disk.
 /// </summary>
-public class Preferences : MonoBehaviour
+public class Preferences
 {
 
     private static Preferences _instance;

@@ -16,6 +16,7 @@ public class ZalrefenSdk : MonoBehaviour
     private FBRewardedVideoAd rewardedVideoAd;
     private RewardButton rewardButton;
     private bool rewardButtonsShown;
+    private bool interstitialPending, rewardedPending;
 
     private void Awake()
     {
@@ -32,15 +33,17 @@ public class ZalrefenSdk : MonoBehaviour
 
     /// <summary>
     /// Ads are requested only here, never from an ad callback: the wrappers dispose their current
-    /// ad right after calling out.
+    /// ad right after calling out. A request waits for its load, since a new one disposes it.
     /// </summary>
     private void Update()
     {
-        if (!this.interstitialAd.isLoaded)
+        if (!this.interstitialAd.isLoaded && !this.interstitialPending)
             this.interstitialAd.RequestInterstitial(this.interstitialPlacementId);
+        this.interstitialPending = !this.interstitialAd.isLoaded;
         if (!this.rewardedVideoAd.isLoaded)
         {
-            this.rewardedVideoAd.RequestRewardedVideo(this.rewardedPlacementId);
+            if (!this.rewardedPending)
+                this.rewardedVideoAd.RequestRewardedVideo(this.rewardedPlacementId);
         }
         else if (!this.rewardButtonsShown)
         {
@@ -48,6 +51,7 @@ public class ZalrefenSdk : MonoBehaviour
             foreach (RewardButton button in Object.FindObjectsOfType<RewardButton>())
                 button.enableMe();
         }
+        this.rewardedPending = !this.rewardedVideoAd.isLoaded;
     }
 
     /// <summary>
