@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour
     {
         // Pulses the prompt forever by restarting itself from the inner OnComplete; nothing here
         // kills the loop.
-        this.tapToPlayText.transform.DOScale(0.95f, 0.2f).OnComplete((TweenCallback)(() => this.tapToPlayText.transform.DOScale(1f, 0.2f).OnComplete((TweenCallback)(() => this.PopUpText()))));
+        this.tapToPlayText.transform.DOScale(0.95f, 0.2f).OnComplete(() => this.tapToPlayText.transform.DOScale(1f, 0.2f).OnComplete(() => this.PopUpText()));
     }
 
     public void TapToGo()
@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour
     private IEnumerator WaitInGameOver()
     {
         // The two second delay lets the death pieces fall before the panel covers them.
-        yield return (object)new WaitForSeconds(2f);
+        yield return new WaitForSeconds(2f);
         this.panelGameOver.SetActive(true);
         ZalrefenSdk.Instance.ShowSequence(0);
         Object.FindObjectOfType<MyGameAnalytis>().failLevel();

@@ -8,7 +8,7 @@ public class GameOverTrigger : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Only this trigger's own "GameOver" object reacts, and only to platforms tagged "Base".
-        if (!(this.gameObject.tag == "GameOver") || !(collision.tag == "Base"))
+        if (this.gameObject.tag != "GameOver" || collision.tag != "Base")
             return;
         // Input is disabled on every qualifying hit, even repeats, before the once-only guard.
         this.inputControler.gameObject.SetActive(false);
@@ -23,8 +23,6 @@ public class GameOverTrigger : MonoBehaviour
         }
         else
         {
-            if (!(collision.name != "GameOver"))
-                return;
             this.GetComponentInParent<Player>().Death();
         }
     }

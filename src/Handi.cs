@@ -28,7 +28,7 @@ public class Handi : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         // Ignores platforms named "GameOver"; only real bases are used.
-        if (!(other.tag == "Base") || !(other.name != "GameOver"))
+        if (other.tag != "Base" || other.name == "GameOver")
             return;
         if (!this.once)
         {
@@ -52,7 +52,7 @@ public class Handi : MonoBehaviour
             Object.FindObjectOfType<EnvironmentManager>().reposition = false;
         }
         else
-            Object.Destroy((Object) other.gameObject);
+            Object.Destroy(other.gameObject);
     }
 
     public void ActivatFalme() => this.endings[this.randomNumber].transform.GetChild(0).gameObject.SetActive(true);

@@ -36,7 +36,7 @@ public class LevelManager : MonoBehaviour
         ++Preferences.Instance.Level;
         Preferences.Instance.LevelEndDistance = distance;
         this.txtLevel.text = Preferences.Instance.Level.ToString();
-        this.txtDistance.text = distance.ToString() + "m".ToString();
+        this.txtDistance.text = distance.ToString() + "m";
         // Saves the live score, including pickups collected this run.
         Preferences.Instance.Score = this.score;
         this.SpeedComplexity();
@@ -56,7 +56,7 @@ public class LevelManager : MonoBehaviour
 
     public void GameOverCalculations(int distance)
     {
-        this.txtCurrentDistance.text = distance.ToString() + "m".ToString();
+        this.txtCurrentDistance.text = distance.ToString() + "m";
         if (distance > Preferences.Instance.HighScore)
         {
             Preferences.Instance.HighScore = distance;
@@ -82,17 +82,16 @@ public class LevelManager : MonoBehaviour
     public void ReduceComplexity()
     {
         // Below or at 10 speed is not reduced further.
-        if ((double) Preferences.Instance.Speed <= 10.0)
+        if (Preferences.Instance.Speed <= 10f)
             return;
         float speed = Preferences.Instance.Speed;
         float speedPercent = speed / 100f;
-        float speedIncreaseDecreaseValue = this.speedIncreaseDecreaseValue;
         // With the default 5, speed drops 5%: 15 becomes 14.25.
-        double speedChange = (double) speedPercent * (double) speedIncreaseDecreaseValue;
-        Preferences.Instance.Speed = speed - (float) speedChange;
+        float speedChange = speedPercent * this.speedIncreaseDecreaseValue;
+        Preferences.Instance.Speed = speed - speedChange;
         float midLayer = Preferences.Instance.MidLayer;
         float midLayerPercent = midLayer / 100f;
-        float midLayerChange = (float) ((double) midLayerPercent * (double) speedIncreaseDecreaseValue);
+        float midLayerChange = midLayerPercent * this.speedIncreaseDecreaseValue;
         Preferences.Instance.MidLayer = midLayer - midLayerChange;
     }
 
@@ -100,13 +99,12 @@ public class LevelManager : MonoBehaviour
     {
         // Raises speed 5% while under 20, e.g. 16 to 16.8; the mid layer rises by the same
         // percent. once is never set here, so only the cap stops it.
-        if (this.once || (double) Preferences.Instance.Speed >= 20.0)
+        if (this.once || Preferences.Instance.Speed >= 20f)
             return;
         float speed = Preferences.Instance.Speed;
         float speedPercent = speed / 100f;
-        float speedIncreaseDecreaseValue = this.speedIncreaseDecreaseValue;
-        double speedChange = (double) speedPercent * (double) speedIncreaseDecreaseValue;
-        Preferences.Instance.Speed = speed + (float) speedChange;
+        float speedChange = speedPercent * this.speedIncreaseDecreaseValue;
+        Preferences.Instance.Speed = speed + speedChange;
         this.SpeedComplexityMid();
     }
 
@@ -114,17 +112,16 @@ public class LevelManager : MonoBehaviour
     {
         float midLayer = Preferences.Instance.MidLayer;
         float midLayerPercent = midLayer / 100f;
-        float speedIncreaseDecreaseValue = this.speedIncreaseDecreaseValue;
-        float midLayerChange = (float) ((double) midLayerPercent * (double) speedIncreaseDecreaseValue);
+        float midLayerChange = midLayerPercent * this.speedIncreaseDecreaseValue;
         Preferences.Instance.MidLayer = midLayer + midLayerChange;
     }
 
     private void DistanceComplexity()
     {
         int levelStartDistance = Preferences.Instance.LevelStartDistance;
-        float distancePercent = (float) levelStartDistance / 100f;
+        float distancePercent = levelStartDistance / 100f;
         // Adds 10% truncated: 100 becomes 110, but 9 stays 9.
-        Preferences.Instance.LevelStartDistance = levelStartDistance + (int) ((double) distancePercent * 10.0);
+        Preferences.Instance.LevelStartDistance = levelStartDistance + (int) (distancePercent * 10.0);
     }
 
     private void BackGroundComplexity()
@@ -138,8 +135,8 @@ public class LevelManager : MonoBehaviour
 
     private void PerfectXValueComplexity()
     {
-        // Stops adding once 0.7 is reached; the 0.699... constant is 0.7 as float.
-        if ((double) Preferences.Instance.PerfectXValue >= 0.699999988079071)
+        // Stops adding once 0.7 is reached.
+        if (Preferences.Instance.PerfectXValue >= 0.7f)
             return;
         Preferences.Instance.PerfectXValue += 0.05f;
     }

@@ -43,22 +43,22 @@ public class ObjectMovment : MonoBehaviour
         this.updatBackGrounds[Preferences.Instance.BackUpdateValue - 1].gameObject.transform.DOScale(5f, 0.0f);
         // The zero-length fade sets alpha 0 first; then it grows from scale 5 and fades in over 3
         // seconds.
-        this.updatBackGrounds[Preferences.Instance.BackUpdateValue - 1].gameObject.GetComponent<SpriteRenderer>().DOFade(0.0f, 0.0f).OnComplete((TweenCallback) (() =>
+        this.updatBackGrounds[Preferences.Instance.BackUpdateValue - 1].gameObject.GetComponent<SpriteRenderer>().DOFade(0.0f, 0.0f).OnComplete(() =>
         {
             this.updatBackGrounds[Preferences.Instance.BackUpdateValue - 1].gameObject.GetComponent<SpriteRenderer>().DOFade(1f, 3f);
             this.updatBackGrounds[Preferences.Instance.BackUpdateValue - 1].gameObject.transform.DOScale(1f, 3f);
-        }));
+        });
     }
 
     private void Update()
     {
         if (!this.move)
             return;
-        this.transform.Translate((Vector3) (this.moveDirection * this.speed * Time.deltaTime));
+        this.transform.Translate(this.moveDirection * this.speed * Time.deltaTime);
         // Once past finalDestination the layer jumps back to initialDestination, looping the
         // scroll.
-        if ((double) this.transform.localPosition.x > (double) this.finalDestination)
+        if (this.transform.localPosition.x > this.finalDestination)
             return;
-        this.transform.localPosition = (Vector3) new Vector2(this.initialDestination, this.transform.localPosition.y);
+        this.transform.localPosition = new Vector2(this.initialDestination, this.transform.localPosition.y);
     }
 }

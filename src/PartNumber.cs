@@ -16,7 +16,7 @@ public class PartNumber : MonoBehaviour
     {
         this.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = this.meshSprites[Preferences.Instance.BackGroundCount];
         // The perfect zone moves right by PerfectXValue, which grows each level.
-        this.perfect.transform.localPosition = (Vector3) new Vector2(this.perfect.transform.localPosition.x + Preferences.Instance.PerfectXValue, this.perfect.transform.localPosition.y);
+        this.perfect.transform.localPosition = new Vector2(this.perfect.transform.localPosition.x + Preferences.Instance.PerfectXValue, this.perfect.transform.localPosition.y);
         // Range(0, 2) gives 0 or 1, a coin toss on child 3.
         this.randomNumber = Random.Range(0, 2);
         this.HideActivate();
