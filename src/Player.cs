@@ -55,13 +55,13 @@ public class Player : MonoBehaviour
     private void Awake()
     {
         this.speed = Preferences.Instance.Speed;
-        this.currentDistance = (float) Preferences.Instance.LevelStartDistance;
+        this.currentDistance = Preferences.Instance.LevelStartDistance;
         this.coveredDistance = Preferences.Instance.LevelEndDistance;
-        this.handi = Object.Instantiate<GameObject>(this.handPrefab, (Vector3) new Vector2(this.currentDistance - 8f, 8f), Quaternion.identity);
+        this.handi = Object.Instantiate<GameObject>(this.handPrefab, new Vector2(this.currentDistance - 8f, 8f), Quaternion.identity);
         // distanceTravelled is 0 here, so the bar starts empty.
         this.distanceFillAmount = this.distanceTravelled / this.currentDistance;
         this.distanceFillImage.fillAmount = this.distanceFillAmount;
-        this.txtDistance.text = (Mathf.RoundToInt((float) this.coveredDistance + this.distanceTravelled) + "m").ToString();
+        this.txtDistance.text = Mathf.RoundToInt(this.coveredDistance + this.distanceTravelled) + "m";
         this.blinkBody = this.transform.GetChild(0).gameObject;
     }
 
@@ -69,17 +69,17 @@ public class Player : MonoBehaviour
     {
         if (!this.running)
             return;
-        this.transform.Translate((Vector3) (Vector2.right * this.speed * Time.deltaTime));
+        this.transform.Translate(Vector2.right * this.speed * Time.deltaTime);
         // Speed grows a little each frame, not each second.
         this.speed += 0.0001f;
         // Measured from lastPosition, which starts at zero, so the first running frame adds the
         // whole distance from the origin.
-        this.distanceTravelled += Vector2.Distance((Vector2) this.transform.position, this.lastPosition);
-        this.lastPosition = (Vector2) this.transform.position;
+        this.distanceTravelled += Vector2.Distance(this.transform.position, this.lastPosition);
+        this.lastPosition = this.transform.position;
         // LevelStartDistance must not be 0, or this divides by zero.
         this.distanceFillAmount = this.distanceTravelled / this.currentDistance;
         this.distanceFillImage.fillAmount = this.distanceFillAmount;
-        this.txtDistance.text = (Mathf.RoundToInt((float) this.coveredDistance + this.distanceTravelled) + "m").ToString();
+        this.txtDistance.text = Mathf.RoundToInt(this.coveredDistance + this.distanceTravelled) + "m";
         if (!this.headFollow)
             return;
         this.followHead.transform.position = this.followPoint.transform.position;
@@ -103,29 +103,29 @@ public class Player : MonoBehaviour
         this.GetComponent<BoxCollider2D>().enabled = false;
         this.transform.GetChild(3).gameObject.SetActive(true);
         // Child 3 is unparented so it survives the Destroy in CommonInDeath.
-        this.transform.GetChild(3).transform.parent = (Transform) null;
+        this.transform.GetChild(3).transform.parent = null;
         this.running = false;
         this.CommonInDeath();
         this.parabolaControler.Animation = false;
-        if (!((Object) this.meltingParticles != (Object) null))
+        if (this.meltingParticles == null)
             return;
         this.meltingParticles.SetActive(false);
     }
 
     public void FarwardDeath()
     {
-        if ((Object) this.meltingParticles != (Object) null)
+        if (this.meltingParticles != null)
             this.meltingParticles.SetActive(false);
         this.GetComponent<BoxCollider2D>().enabled = false;
         this.parabolaControler.Animation = false;
         // The -90° tip-over plays first; the death itself runs in its callback.
-        this.transform.DORotate(new Vector3(0.0f, 0.0f, -90f), 0.2f).SetEase(Ease.Linear).OnComplete((TweenCallback) (() =>
+        this.transform.DORotate(new Vector3(0.0f, 0.0f, -90f), 0.2f).SetEase(Ease.Linear).OnComplete(() =>
         {
             this.transform.GetChild(2).gameObject.SetActive(true);
-            this.transform.GetChild(2).transform.parent = (Transform) null;
+            this.transform.GetChild(2).transform.parent = null;
             this.running = false;
             this.CommonInDeath();
-        }));
+        });
     }
 
     /// <summary>
@@ -134,14 +134,14 @@ public class Player : MonoBehaviour
     private void CommonInDeath()
     {
         this.levelManager.GameOverCalculations((int) ((double) this.coveredDistance + (double) this.distanceTravelled));
-        this.txtDistance.text = ((int) ((double) this.coveredDistance + (double) this.distanceTravelled)).ToString() + "m".ToString();
+        this.txtDistance.text = ((int) ((double) this.coveredDistance + (double) this.distanceTravelled)).ToString() + "m";
         foreach (GameObject bodyPart in this.bodyParts)
         {
             bodyPart.GetComponent<SpriteRenderer>().color = this.deadColor;
             bodyPart.name = "Dead";
             // Body parts are detached and given physics so they scatter after the player is
             // destroyed.
-            bodyPart.transform.parent = (Transform) null;
+            bodyPart.transform.parent = null;
             bodyPart.GetComponent<CapsuleCollider2D>().enabled = true;
             bodyPart.AddComponent<Rigidbody2D>();
         }
@@ -149,18 +149,18 @@ public class Player : MonoBehaviour
             matchStickPart.GetComponent<SpriteRenderer>().color = this.deadColor;
         Object.Instantiate<GameObject>(this.reachParticles, this.transform.position, Quaternion.identity);
         this.runningFlame.SetActive(false);
-        if ((Object) this.resizeHead != (Object) null)
+        if (this.resizeHead != null)
             this.resizeHead.transform.DOKill();
         this.feverManager.FinishFever();
         // GameOver is called after Destroy; Destroy takes effect at frame end, so this still runs.
-        Object.Destroy((Object) this.gameObject);
+        Object.Destroy(this.gameObject);
         this.GM.GameOver();
     }
 
     private void Blinking()
     {
         this.blinkBody.SetActive(false);
-        this.blinkBody.transform.DOScale(1f, 0.2f).OnComplete((TweenCallback) (() => this.blinkBody.SetActive(true)));
+        this.blinkBody.transform.DOScale(1f, 0.2f).OnComplete(() => this.blinkBody.SetActive(true));
     }
 
     public void GetFever()
@@ -221,14 +221,14 @@ public class Player : MonoBehaviour
             this.AnimateCoin();
             other.GetComponent<HideActivateAgain>().Hide();
             this.levelManager.ScoreProgress();
-            Object.Destroy((Object) Object.Instantiate<GameObject>(this.matchStickParticles, this.transform.position, Quaternion.identity), 3f);
+            Object.Destroy(Object.Instantiate<GameObject>(this.matchStickParticles, this.transform.position, Quaternion.identity), 3f);
         }
         else if (other.name == "UnFollow")
         {
             // At the goal the player slows to 10, leaves camera and environment follow, and
             // celebrates 0.7s later.
             this.speed = 10f;
-            this.environmentManager.player = (GameObject) null;
+            this.environmentManager.player = null;
             Object.FindObjectOfType<BackGroundManager>().StopMoving();
             this.transform.GetChild(2).gameObject.SetActive(false);
             this.transform.GetChild(4).gameObject.SetActive(true);
@@ -239,10 +239,10 @@ public class Player : MonoBehaviour
         }
         else
         {
-            if (!(other.gameObject.tag == "Health"))
+            if (other.gameObject.tag != "Health")
                 return;
             this.GetHelth();
-            Object.Destroy((Object) Object.Instantiate<GameObject>(this.heartCollectParticles, this.transform.position, Quaternion.identity), 3f);
+            Object.Destroy(Object.Instantiate<GameObject>(this.heartCollectParticles, this.transform.position, Quaternion.identity), 3f);
             other.gameObject.SetActive(false);
         }
     }
@@ -251,19 +251,19 @@ public class Player : MonoBehaviour
     {
         GameObject newCoin = Object.Instantiate<GameObject>(this.coin, this.coinPos.transform.position, Quaternion.identity);
         newCoin.transform.parent = this.coinPos.transform;
-        newCoin.transform.DOMove(this.finalPos.transform.position, 0.5f).OnComplete((TweenCallback) (() => Object.Destroy((Object) newCoin)));
+        newCoin.transform.DOMove(this.finalPos.transform.position, 0.5f).OnComplete(() => Object.Destroy(newCoin));
     }
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        if (!(collision.gameObject.tag == "Perfect") || !this.perfect)
+        if (collision.gameObject.tag != "Perfect" || !this.perfect)
             return;
         this.perfect = false;
     }
 
     private void GetHelth()
     {
-        if ((Object) this.followHead != (Object) null)
+        if (this.followHead != null)
             this.followHead.GetComponent<CapsuleCollider2D>().enabled = false;
         this.parabolaControler.FollowParabola();
         for (int index = 0; index < this.matchStickParts.Length; ++index)
@@ -271,9 +271,9 @@ public class Player : MonoBehaviour
         if (Preferences.Instance.PlayerNo == 1)
         {
             this.resizeHead.transform.DOKill();
-            this.resizeHead.transform.DOScale(16f, 0.0f).SetEase(Ease.Linear).OnComplete((TweenCallback) (() => this.resizeHead.transform.DOScale(9.5f, 2f).SetEase(Ease.Linear)));
+            this.resizeHead.transform.DOScale(16f, 0.0f).SetEase(Ease.Linear).OnComplete(() => this.resizeHead.transform.DOScale(9.5f, 2f).SetEase(Ease.Linear));
         }
-        if (!((Object) this.followHead != (Object) null))
+        if (this.followHead == null)
             return;
         this.Invoke("ActiveAgain", 0.1f);
     }
@@ -283,20 +283,20 @@ public class Player : MonoBehaviour
     public void GetPerfect()
     {
         this.feverManager.FeverProgress();
-        GameObject gameObject = Object.Instantiate<GameObject>(this.txtPerfect, this.perfectPos.transform.position, Quaternion.identity);
+        GameObject perfectText = Object.Instantiate<GameObject>(this.txtPerfect, this.perfectPos.transform.position, Quaternion.identity);
         // Consecutive perfects show an increasing multiplier; otherwise the count resets to 1.
         if (this.addPerfect)
         {
-            gameObject.GetComponent<Text>().text = "PERFECT X" + (object) this.perfectAdCount;
+            perfectText.GetComponent<Text>().text = "PERFECT X" + this.perfectAdCount;
             ++this.perfectAdCount;
         }
         else
             this.perfectAdCount = 1;
-        gameObject.transform.parent = this.perfectPos.transform;
-        gameObject.GetComponent<Text>().DOFade(0.0f, 1f).OnComplete((TweenCallback) (() => Object.Destroy((Object) gameObject)));
-        GameObject clipBoardObject = Object.Instantiate<GameObject>(this.perfectParticles, this.transform.position, Quaternion.identity);
-        clipBoardObject.transform.eulerAngles = new Vector3(-90f, 0.0f, 0.0f);
-        Object.Destroy((Object) clipBoardObject, 3f);
+        perfectText.transform.parent = this.perfectPos.transform;
+        perfectText.GetComponent<Text>().DOFade(0.0f, 1f).OnComplete(() => Object.Destroy(perfectText));
+        GameObject particles = Object.Instantiate<GameObject>(this.perfectParticles, this.transform.position, Quaternion.identity);
+        particles.transform.eulerAngles = new Vector3(-90f, 0.0f, 0.0f);
+        Object.Destroy(particles, 3f);
     }
 
     public void Succeded()
@@ -307,12 +307,12 @@ public class Player : MonoBehaviour
         this.parabolaControler.Animation = false;
         this.transform.GetChild(4).gameObject.SetActive(false);
         this.celebrateParticles.SetActive(true);
-        if ((Object) this.meltingParticles != (Object) null)
+        if (this.meltingParticles != null)
             this.meltingParticles.SetActive(false);
         this.GM.ShowSpinner();
         this.handi.GetComponent<Handi>().ActivatFalme();
         // The same total shown on screen is passed in, truncated to int.
         this.levelManager.LeveProgress((int) ((double) this.coveredDistance + (double) this.distanceTravelled));
-        this.txtDistance.text = ((int) ((double) this.coveredDistance + (double) this.distanceTravelled)).ToString() + "m".ToString();
+        this.txtDistance.text = ((int) ((double) this.coveredDistance + (double) this.distanceTravelled)).ToString() + "m";
     }
 }
