@@ -21,7 +21,7 @@ public class EnvironmentManager : MonoBehaviour
     private GameObject newPart, baseAlignPart;
     private Vector2 position, pPosition;
     bool first = true;
-    int baseMoveValue, nextPartNumber , changePart, yAxisValue , adCount, totalAdOjbcets,repositionCount,firstfour,random, pYAxis;
+    int baseMoveValue, nextPartNumber , changePart, yAxisValue , partIndex, totalParts,repositionCount,firstfour,random, pYAxis;
     private float newValue, xAxis;
     int[] yAxisValues = new int[2] { 1, -1 };
 
@@ -76,7 +76,7 @@ public class EnvironmentManager : MonoBehaviour
         CaculateYAxis();
         // CaculateYAxis runs first even on the finishing call, so the height sequence advances
         // once more than the number of pieces built.
-        if (totalAdOjbcets == generteCount)
+        if (totalParts == generteCount)
         {
             CancelInvoke("GenerateEnvironment");
             blackScreen.SetActive(false);
@@ -86,10 +86,10 @@ public class EnvironmentManager : MonoBehaviour
         {
             first = false;
             position = new Vector2(0, yAxisValue);
-            newPart = Instantiate(baseParts[adCount].gameObject, position, Quaternion.identity);
+            newPart = Instantiate(baseParts[partIndex].gameObject, position, Quaternion.identity);
             newPart.transform.parent = parent.transform;
             newPart.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = sortingValue;
-            newPart.GetComponent<PartNumber>().alignNumber = totalAdOjbcets;
+            newPart.GetComponent<PartNumber>().alignNumber = totalParts;
             workingParts.Add(newPart);
             // xAxis holds the previous piece's width number, so each new x is previous x plus
             // half-widths from both pieces.
@@ -99,25 +99,25 @@ public class EnvironmentManager : MonoBehaviour
         else
         {
             // E.g. previous piece at x 10 with number 2 and new piece number 3 gives x 15.
-            newValue = xAxis + pPosition.x + baseParts[adCount].GetComponent<PartNumber>().partNumber;
+            newValue = xAxis + pPosition.x + baseParts[partIndex].GetComponent<PartNumber>().partNumber;
             position = new Vector2(newValue, yAxisValue);
-            newPart = Instantiate(baseParts[adCount].gameObject, position, Quaternion.identity);
+            newPart = Instantiate(baseParts[partIndex].gameObject, position, Quaternion.identity);
             newPart.transform.parent = parent.transform;
             newPart.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = sortingValue;
-            newPart.GetComponent<PartNumber>().alignNumber = totalAdOjbcets;
+            newPart.GetComponent<PartNumber>().alignNumber = totalParts;
             pPosition = newPart.transform.position;
             workingParts.Add(newPart);
-            xAxis = baseParts[adCount].GetComponent<PartNumber>().partNumber;
+            xAxis = baseParts[partIndex].GetComponent<PartNumber>().partNumber;
         }
-        adCount++;
+        partIndex++;
         // Pieces are drawn from baseParts in order and wrap around.
-        if (adCount == baseParts.Length)
+        if (partIndex == baseParts.Length)
         {
-            adCount = 0;
+            partIndex = 0;
         }
-        totalAdOjbcets++;
+        totalParts++;
         // Every ninth piece carries a heart.
-        if (totalAdOjbcets % 9 == 0)
+        if (totalParts % 9 == 0)
         {
             newPart.GetComponent<PartNumber>().heartNumber = 1;
         }
@@ -231,8 +231,8 @@ public class EnvironmentManager : MonoBehaviour
             }
             else
             {
-                // Random.Range with int bounds excludes 2, so the choice is 1 or -1.
-                random = Random.Range(0, 2);
+                // Random.Range with int bounds excludes the upper bound, so the choice is 1 or -1.
+                random = Random.Range(0, yAxisValues.Length);
                 yAxisValue = yAxisValues[random];
             }
         }

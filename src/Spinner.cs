@@ -18,9 +18,9 @@ public class Spinner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The int overload excludes 7, so any of the seven steps can be picked; the random step
+        // The int overload excludes the length, so any of the steps can be picked; the random step
         // changes where the wheel stops.
-        randomValue = Random.Range(0, 7);
+        randomValue = Random.Range(0, speeds.Length);
         addedValue = speeds[randomValue];
     }
 

@@ -13,7 +13,7 @@ public class SpinnerArrow : MonoBehaviour
     public GameObject spinner;
     int addScore;
     public Text score, windScore;
-    int adToScore;
+    int addedScore;
 
     public GameObject coin;
     public Transform position, reachPos;
@@ -59,12 +59,12 @@ public class SpinnerArrow : MonoBehaviour
                 addScore = 500;
                 break;
         }
-        AdScore();
+        AddScore();
     }
 
  
 
-    private void AdScore()
+    private void AddScore()
     {
         print("Ad Score: " + addScore);
         CoinAnimation();
@@ -72,11 +72,11 @@ public class SpinnerArrow : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends one coin at a time, each over 0.2 s, until adToScore reaches addScore.
+    /// Sends one coin at a time, each over 0.2 s, until addedScore reaches addScore.
     /// </summary>
     private void MoveCoin()
     {
-        if (adToScore < addScore)
+        if (addedScore < addScore)
         {
             GameObject newCoin = Instantiate(coin, position.transform.position, Quaternion.identity);
             newCoin.transform.parent = position.transform;
@@ -94,12 +94,12 @@ public class SpinnerArrow : MonoBehaviour
         score.transform.DOScale(1, 0.0001f).OnComplete(delegate
         {
 
-            if (adToScore < addScore)
+            if (addedScore < addScore)
             {
-                adToScore++;
+                addedScore++;
                 Preferences.Instance.Score++;
                 score.text = Preferences.Instance.Score.ToString();
-                windScore.text = adToScore.ToString();
+                windScore.text = addedScore.ToString();
 
                 CoinAnimation();
             }
