@@ -10,9 +10,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test a job of JOBS.md, played through the host's scene and commands.
+/// One test for each thing the game does, played through the host's scene and commands.
 /// </summary>
-public class JobTests : Play
+public class GameTests : Play
 {
     static List<GameObject> Track => GamePlayScene.environmentManager.workingParts;
 

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, a group of related cases a test.
+/// The rules that the game rests on, a group of related cases a test.
 /// </summary>
 public class RuleTests : Play
 {
